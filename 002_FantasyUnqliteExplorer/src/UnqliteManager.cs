@@ -104,8 +104,8 @@ namespace Fantasy.UnqliteExplorer
                 string directory = orgDbName.GetDirectory();
                 destPath = directory + destDatabasePath;
             }
-            // Always copies with overwrite true; overwriteExists is not consulted.
-            orgDbName.CopyFile(destPath, true);
+            if (!orgDbName.CopyFile(destPath, overwriteExists))
+                return string.Empty;
             return destPath;
         }
 
