@@ -33,8 +33,8 @@ namespace Fantasy.UnqliteExplorer.Tests
         protected Guid CreateDatabase(string fileName, params string[] keysAndValues)
         {
             Guid id = UnqliteManager.CreateDatabase(PathOf(fileName));
-            for (int i = 0; i < keysAndValues.Length; i += 2)
-                Assert.True(UnqliteManager.AddKeyValuePair(id, keysAndValues[i], keysAndValues[i + 1], false));
+            foreach (var pair in Pairs(keysAndValues))
+                Assert.True(UnqliteManager.AddKeyValuePair(id, pair.Key, pair.Value, false));
             return id;
         }
 
