@@ -16,7 +16,7 @@ namespace Fantasy.UnqliteExplorer
         private static Dictionary<Guid, UnqliteDB> DatabaseRepository = new Dictionary<Guid, UnqliteDB>();
 
         /// <summary>
-        /// Opening failures surface from Open; the id is registered only after Open returns.
+        /// The id is registered only when Open succeeds; otherwise Guid.Empty is returned.
         /// </summary>
         public static Guid ConnectDatabase(string databasePath)
         {
@@ -24,7 +24,8 @@ namespace Fantasy.UnqliteExplorer
 
             Guid result = Guid.NewGuid();
             UnqliteDB db = UnqliteDB.Create();
-            db.Open(databasePath, UnqliteOpenMode.ReadWrite);
+            if (!db.Open(databasePath, UnqliteOpenMode.ReadWrite))
+                return Guid.Empty;
             DatabaseRepository[result] = db;
             return result;
         }
@@ -80,7 +81,8 @@ namespace Fantasy.UnqliteExplorer
         {
             Guid result = Guid.NewGuid();
             UnqliteDB db = UnqliteDB.Create();
-            db.Open(databasePath, UnqliteOpenMode.Create);
+            if (!db.Open(databasePath, UnqliteOpenMode.Create))
+                return Guid.Empty;
             DatabaseRepository[result] = db;
             return result;
         }

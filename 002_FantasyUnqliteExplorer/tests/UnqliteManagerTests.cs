@@ -167,5 +167,17 @@ namespace Fantasy.UnqliteExplorer.Tests
         {
             Assert.Throws<ArgumentNullException>(() => UnqliteManager.ConnectDatabase(null));
         }
+
+        [Fact]
+        public void ConnectAndCreateGiveNoIdForAFileThatCannotBeOpened()
+        {
+            string path = PathOf("notes.txt");
+            File.WriteAllText(path, "not a database");
+
+            Assert.Equal(Guid.Empty, UnqliteManager.ConnectDatabase(path));
+            Assert.Equal(Guid.Empty, UnqliteManager.ConnectDatabase(PathOf("missing.unqlite")));
+            Assert.Equal(Guid.Empty, UnqliteManager.CreateDatabase(path));
+            Assert.Equal("not a database", File.ReadAllText(path));
+        }
     }
 }

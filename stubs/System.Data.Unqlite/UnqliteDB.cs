@@ -35,30 +35,41 @@ namespace System.Data.Unqlite
 
         /// <summary>
         /// Loads the file. ReadWrite needs an existing file; Create makes an empty one when it is
-        /// missing. A file that is not of this format throws InvalidDataException.
+        /// missing. Returns false, leaving the database closed, when the file cannot be read or is
+        /// not of this format.
         /// </summary>
         public bool Open(string fileName, UnqliteOpenMode mode)
         {
             FileName = fileName;
-            store = new SortedDictionary<string, string>(StringComparer.Ordinal);
+            store = null;
             changed = false;
+            var pairs = new SortedDictionary<string, string>(StringComparer.Ordinal);
             if (mode == UnqliteOpenMode.Create && !File.Exists(fileName))
             {
+                store = pairs;
                 WriteFile();
                 return true;
             }
 
-            using (var reader = new BinaryReader(File.OpenRead(fileName), Encoding.UTF8))
+            try
             {
-                if (reader.ReadString() != FileHeader)
-                    throw new InvalidDataException(fileName + " is not a database of this format.");
-                int count = reader.ReadInt32();
-                for (int i = 0; i < count; i++)
+                using (var reader = new BinaryReader(File.OpenRead(fileName), Encoding.UTF8))
                 {
-                    string key = reader.ReadString();
-                    store[key] = reader.ReadString();
+                    if (reader.ReadString() != FileHeader)
+                        return false;
+                    int count = reader.ReadInt32();
+                    for (int i = 0; i < count; i++)
+                    {
+                        string key = reader.ReadString();
+                        pairs[key] = reader.ReadString();
+                    }
                 }
             }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+            {
+                return false;
+            }
+            store = pairs;
             return true;
         }
 

@@ -94,8 +94,8 @@ namespace Fantasy.UnqliteExplorer.Contents
                 // The folder gets a trailing backslash before the name is appended, so "C:\Out"
                 // plus "data.xml" gives "C:\Out\data.xml".
                 exportPath = StringUtility.EnsureBackSlash(exportPath);
-                // An extension is always appended, even if the typed name has one: "data.xml" with
-                // XmlFile becomes "data.xml.xml".
+                // The destination's extension is appended unless the typed name already ends with
+                // it: "data" and "data.xml" with XmlFile both become "data.xml".
                 exportName = EnsureFileExtension(exportName, di.Destination);
 
                 exportPath += exportName;
@@ -121,27 +121,30 @@ namespace Fantasy.UnqliteExplorer.Contents
         private static string EnsureFileExtension(string name, ImportExportDestination ied)
         {
             string result = name;
+            string extension;
 
             // Any destination without its own case gets ".dbexp"; a new ImportExportDestination
             // value needs a case here to get its own extension.
             switch (ied)
             {
                 case ImportExportDestination.FlatFile:
-                    result += ".txt";
+                    extension = ".txt";
                     break;
                 case ImportExportDestination.MsExcel:
-                    result += ".xlsx";
+                    extension = ".xlsx";
                     break;
                 case ImportExportDestination.UnqliteDb:
-                    result += ".unqlite";
+                    extension = ".unqlite";
                     break;
                 case ImportExportDestination.XmlFile:
-                    result += ".xml";
+                    extension = ".xml";
                     break;
                 default:
-                    result += ".dbexp";
+                    extension = ".dbexp";
                     break;
             }
+            if (!result.EndsWith(extension, System.StringComparison.OrdinalIgnoreCase))
+                result += extension;
 
             return result;
         }

@@ -152,6 +152,8 @@ namespace Fantasy.UnqliteExplorer.Contents
         private void OnDeleteDbClick(object sender, RoutedEventArgs e)
         {
             UnqliteExplorer.DeleteDb();
+            // The Database menu stays enabled only while a database is left in the tree.
+            BtnDatabase.IsEnabled = UnqliteExplorer.DatabaseTree.HasItems;
         }
 
         /// <summary>

@@ -31,14 +31,19 @@ namespace Fantasy.UnqliteExplorer.Contents
             foreach (var path in paths)
             {
                 var databaseId = UnqliteManager.ConnectDatabase(path);
+                if (databaseId.IsEmpty())
+                {
+                    UIHelper.ShowError($"Cannot open the database {path}.");
+                    continue;
+                }
                 var filename = path.GetFileNameWithoutExtension();
                 UIHelper.CreateDatabaseItem(DatabaseTree, filename, databaseId);
             }
             
-            // Only reached after at least one path was connected, so the tree is never empty here.
-            DatabaseTreeMenu.IsEnabled = true;
+            // A path that cannot be opened adds no item, so the tree may still be empty here.
+            DatabaseTreeMenu.IsEnabled = DatabaseTree.HasItems;
 
-            return true;
+            return DatabaseTree.HasItems;
         }
 
         /// <summary>
@@ -89,6 +94,11 @@ namespace Fantasy.UnqliteExplorer.Contents
                 return;
 
             var databaseId = UnqliteManager.CreateDatabase(path);
+            if (databaseId.IsEmpty())
+            {
+                UIHelper.ShowError($"Cannot open the database {path}.");
+                return;
+            }
             var filename = path.GetFileNameWithoutExtension();
             UIHelper.CreateDatabaseItem(DatabaseTree, filename, databaseId);
             DatabaseTreeMenu.IsEnabled = true;
@@ -129,6 +139,9 @@ namespace Fantasy.UnqliteExplorer.Contents
             if (deleted)
             {
                 UIHelper.RemoveDatabaseItem(DatabaseTree, databaseId);
+                // The grid showed the deleted database; the menu stays enabled only while one is left.
+                ConcreteContentGrid.Visibility = Visibility.Hidden;
+                DatabaseTreeMenu.IsEnabled = DatabaseTree.HasItems;
             }
         }
 
@@ -168,6 +181,11 @@ namespace Fantasy.UnqliteExplorer.Contents
                 var backupFileName = newPath.GetFileNameWithoutExtension();
                 // The copy gets its own id and is managed separately from the source database.
                 var newDatabaseId = UnqliteManager.ConnectDatabase(newPath);
+                if (newDatabaseId.IsEmpty())
+                {
+                    UIHelper.ShowError($"Cannot open the database {newPath}.");
+                    return;
+                }
                 UIHelper.CreateDatabaseItem(DatabaseTree, backupFileName, newDatabaseId);
             }
         }
