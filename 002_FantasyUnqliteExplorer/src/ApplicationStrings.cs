@@ -32,7 +32,7 @@ namespace Fantasy.UnqliteExplorer
 
         public const string EditKeyValuePairTitle = "Edit key/value pair";
 
-        public const string RenmaeDbTitle = "Rename database";
+        public const string RenameDbTitle = "Rename database";
 
         /// <summary>
         /// Shown as the description of the folder picker dialog.

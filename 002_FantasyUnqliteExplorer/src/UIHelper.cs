@@ -36,35 +36,35 @@ namespace Fantasy.UnqliteExplorer
             if (ContainsItem(databaseTree, name))
                 return;
 
-            TreeViewItem equipment = new TreeViewItem();
-            equipment.Tag = id;
-            Border equipmentHeader = new Border
+            TreeViewItem databaseItem = new TreeViewItem();
+            databaseItem.Tag = id;
+            Border databaseItemHeader = new Border
             {
                 BorderBrush = FantasyUtility.TransparentBrush,
                 BorderThickness = FantasyUtility.OneThickness,
                 Padding = FantasyUtility.MakeThickness(5, 2.5, 5, 2.5)
             };
 
-            StackPanel equipmentHeaderContent = new StackPanel() { Orientation = Orientation.Horizontal };
+            StackPanel databaseItemHeaderContent = new StackPanel() { Orientation = Orientation.Horizontal };
             // Child 0 is the icon and child 1 the name; ContainsItem and UpdateDatabaseItemName
             // read the name from index 1, so this order must stay.
-            equipmentHeaderContent.Children.Add(FantasyUtility.GetImage(@"/Fantasy.UnqliteExplorer;component/Images/db.png", FantasyStyle.Image.FixedImage16, UriKind.Relative));
-            equipmentHeaderContent.Children.Add(new TextBlock()
+            databaseItemHeaderContent.Children.Add(FantasyUtility.GetImage(@"/Fantasy.UnqliteExplorer;component/Images/db.png", FantasyStyle.Image.FixedImage16, UriKind.Relative));
+            databaseItemHeaderContent.Children.Add(new TextBlock()
             {
                 Text = name,
                 Style = FantasyStyle.TextBlock.BodyText,
                 Margin = FantasyUtility.MakeThickness(7, 0, 0, 0)
             });
 
-            equipmentHeader.Child = equipmentHeaderContent;
-            equipment.Header = equipmentHeader;
-            equipment.IsSelected = true;
-            equipment.IsExpanded = true;
+            databaseItemHeader.Child = databaseItemHeaderContent;
+            databaseItem.Header = databaseItemHeader;
+            databaseItem.IsSelected = true;
+            databaseItem.IsExpanded = true;
             // The item was just created, so this check never finds it; the name check above is
             // what prevents duplicates.
-            if (!databaseTree.Items.Contains(equipment))
+            if (!databaseTree.Items.Contains(databaseItem))
             {
-                databaseTree.Items.Add(equipment);
+                databaseTree.Items.Add(databaseItem);
             }
         }
 
@@ -272,13 +272,13 @@ namespace Fantasy.UnqliteExplorer
             dlg.Buttons = null;
             dlg.Width = 545;
             dlg.Height = 352;
-            DuplicateDb duplicateDdContent = new DuplicateDb(dlg);
-            dlg.Content = duplicateDdContent;
+            DuplicateDb duplicateDbContent = new DuplicateDb(dlg);
+            dlg.Content = duplicateDbContent;
 
             bool? dialogResult = dlg.ShowDialog();
             if (dialogResult == false)
                 return null;
-            return duplicateDdContent.Parameters;
+            return duplicateDbContent.Parameters;
         }
 
         public static object[] RenameDbDialog()
@@ -355,7 +355,7 @@ namespace Fantasy.UnqliteExplorer
             bool? dialogResult = dlg.ShowDialog();
             if (dialogResult == false)
                 return null;
-            return addKeyValuePairContent.Paremeters;
+            return addKeyValuePairContent.Parameters;
         }
 
         public static object[] EditKeyValuePairDialog(string key, string value)
@@ -373,7 +373,7 @@ namespace Fantasy.UnqliteExplorer
             bool? dialogResult = dlg.ShowDialog();
             if (dialogResult == false)
                 return null;
-            return editKeyValuePairContent.Paremeters;
+            return editKeyValuePairContent.Parameters;
         }
     }
 }

@@ -122,10 +122,10 @@ namespace Fantasy.UnqliteExplorer
             db.Close();
             string directory = db.FileName.GetDirectory();
             // Builds "<folder><newName>.unqlite"; the extension is always added.
-            directory = string.Format("{0}{1}.unqlite", directory, newName);
+            string newPath = string.Format("{0}{1}.unqlite", directory, newName);
 
-            directory.RenameFile(db.FileName);
-            return db.Open(directory, UnqliteOpenMode.ReadWrite);
+            newPath.RenameFile(db.FileName);
+            return db.Open(newPath, UnqliteOpenMode.ReadWrite);
         }
 
         public static bool DeleteDatabase(Guid databaseId)

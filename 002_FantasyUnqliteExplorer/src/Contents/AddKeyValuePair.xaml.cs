@@ -34,12 +34,12 @@ namespace Fantasy.UnqliteExplorer.Contents
         private FantasyDialog ParentDialog { get; set; }
 
         /// <summary>
-        /// Gets the paremeter list.
+        /// Gets the parameter list.
         /// </summary>
         /// <value>
-        /// The paremeters.
+        /// The parameters.
         /// </value>
-        public object[] Paremeters { get; private set; }
+        public object[] Parameters { get; private set; }
 
         #endregion
 
@@ -68,7 +68,7 @@ namespace Fantasy.UnqliteExplorer.Contents
             {
                 // Callers read this array by position: the key, the value, then the overwrite flag
                 // as a bool.
-                this.Paremeters = new object[] { key, value, overwriteIfExists };
+                this.Parameters = new object[] { key, value, overwriteIfExists };
                 this.ParentDialog.DialogResult = true;
                 this.ParentDialog.Close();
             }
@@ -81,7 +81,7 @@ namespace Fantasy.UnqliteExplorer.Contents
         /// <param name="e">The <see cref="RoutedEventArgs" /> instance containing the event data.</param>
         private void OnCancelClick(object sender, RoutedEventArgs e)
         {
-            // Paremeters stays null when the user cancels.
+            // Parameters stays null when the user cancels.
             this.ParentDialog.DialogResult = false;
             this.ParentDialog.Close();
         }

@@ -41,7 +41,7 @@ namespace Fantasy.UnqliteExplorer.Contents
         private bool IsLocationSelected { get; set; }
 
         /// <summary>
-        /// Gets or sets the paremeters.
+        /// Gets or sets the parameters.
         /// </summary>
         public object[] Parameters { get; private set; }
         #endregion

@@ -36,12 +36,12 @@ namespace Fantasy.UnqliteExplorer.Contents
         private FantasyDialog ParentDialog { get; set; }
 
         /// <summary>
-        /// Gets the paremeter list.
+        /// Gets the parameter list.
         /// </summary>
         /// <value>
-        /// The paremeters.
+        /// The parameters.
         /// </value>
-        public object[] Paremeters { get; private set; }
+        public object[] Parameters { get; private set; }
 
         #endregion
 
@@ -68,7 +68,7 @@ namespace Fantasy.UnqliteExplorer.Contents
             {
                 // Callers read this array by position: index 0 is the key and index 1 is the
                 // value.
-                this.Paremeters = new object[] { key, value };
+                this.Parameters = new object[] { key, value };
                 this.ParentDialog.DialogResult = true;
                 this.ParentDialog.Close();
             }

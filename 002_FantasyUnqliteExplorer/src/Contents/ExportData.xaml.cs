@@ -117,15 +117,15 @@ namespace Fantasy.UnqliteExplorer.Contents
         /// Ensures the export file extention.
         /// </summary>
         /// <param name="name">The name.</param>
-        /// <param name="ied">The ied.</param>
-        private static string EnsureFileExtension(string name, ImportExportDestination ied)
+        /// <param name="destination">The export destination.</param>
+        private static string EnsureFileExtension(string name, ImportExportDestination destination)
         {
             string result = name;
             string extension;
 
             // Any destination without its own case gets ".dbexp"; a new ImportExportDestination
             // value needs a case here to get its own extension.
-            switch (ied)
+            switch (destination)
             {
                 case ImportExportDestination.FlatFile:
                     extension = ".txt";

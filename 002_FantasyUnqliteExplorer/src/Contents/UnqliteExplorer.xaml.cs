@@ -159,19 +159,19 @@ namespace Fantasy.UnqliteExplorer.Contents
             if (args.IsNullOrEmpty())
                 return;
 
-            // The dialog result is positional: name, append time, add to tree, force.
+            // The dialog result is positional: name, same location, add to tree, overwrite.
             var filename = (string)args[0];
             if (filename.IsNullOrEmpty())
                 return;
 
-            var isAppendTime = (bool)args[1];
+            var sameLocation = (bool)args[1];
             var isAddToTree = (bool)args[2];
-            var isForced = (bool)args[3];
+            var overwriteExists = (bool)args[3];
 
             var newPath = UnqliteManager.DuplicateDatabase(databaseId,
                 filename,
-                isAppendTime,
-                isForced);
+                sameLocation,
+                overwriteExists);
 
             // An empty path means no copy was written, so nothing is connected.
             if (newPath.IsNullOrEmpty())
@@ -223,13 +223,13 @@ namespace Fantasy.UnqliteExplorer.Contents
                 return;
             var key = (string)args[0];
             var value = (string)args[1];
-            var isOverride = (bool)args[2];
+            var overwriteKey = (bool)args[2];
             // The selection is read after the dialog closes, so the target is the database
             // selected at that moment.
             var databaseId = UIHelper.SelectedDatabaseId(DatabaseTree);
 
             var added = UnqliteManager.AddKeyValuePair(
-                databaseId, key, value, isOverride);
+                databaseId, key, value, overwriteKey);
             if (added)
             {
                 // The grid is reloaded only when the store reports a change.
