@@ -1,7 +1,6 @@
 namespace Fantasy.UnqliteExplorer
 {
     using System;
-    using System.Collections;
     using System.Collections.Generic;
     using System.Windows;
     using System.Windows.Controls;
@@ -162,8 +161,7 @@ namespace Fantasy.UnqliteExplorer
         /// </summary>
         public static List<KeyValuePair<string, string>> SelectedContents(this DataGrid dataGrid)
         {
-            IList il = dataGrid.SelectedItems;
-            if (il.IsNullOrEmpty())
+            if (dataGrid.SelectedItems.IsNullOrEmpty())
                 return null;
 
             List<KeyValuePair<string, string>> result = new List<KeyValuePair<string, string>>(dataGrid.SelectedItems.Count);
@@ -179,8 +177,7 @@ namespace Fantasy.UnqliteExplorer
         /// </summary>
         public static List<string> SelectedKeys(this DataGrid dataGrid)
         {
-            IList il = dataGrid.SelectedItems;
-            if (il.IsNullOrEmpty())
+            if (dataGrid.SelectedItems.IsNullOrEmpty())
                 return null;
             List<string> result = new List<string>(dataGrid.SelectedItems.Count);
             foreach (var selectedItem in dataGrid.SelectedItems)

@@ -58,8 +58,7 @@ namespace Fantasy.UnqliteExplorer
 
             foreach (var item in DatabaseRepository)
             {
-                var db = item.Value;
-                db.Close();
+                item.Value.Close();
             }
         }
 
@@ -151,8 +150,7 @@ namespace Fantasy.UnqliteExplorer
             // the entry count.
             if (!overwriteKey)
             {
-                bool exists = KeyExists(db, key);
-                if (exists)
+                if (KeyExists(db, key))
                     return false;
             }
             return db.SaveKeyValue(key, value);
@@ -237,8 +235,7 @@ namespace Fantasy.UnqliteExplorer
             {
                 while (cursor.Read())
                 {
-                    var item = cursor.GetKey();
-                    if (item.OrdinalEquals(key))
+                    if (cursor.GetKey().OrdinalEquals(key))
                         return true;
 
                     cursor.Next();

@@ -24,13 +24,12 @@ namespace Fantasy.EventBus.MQ
         /// <param name="event"></param>
         public override void PushEvent(Event @event)
         {
-            // The name is read once here, yet the lookup below reads it from the event again; a
-            // null event throws before any lookup.
+            // A null event throws here, before any lookup.
             var eventReceiverName = @event.ReceiverName;
 
             // Events whose receiver name is not registered are dropped silently, with no error; a
             // null name makes the dictionary throw.
-            if (EventReceivers.ContainsKey(@event.ReceiverName))
+            if (EventReceivers.ContainsKey(eventReceiverName))
             {
                 var eventReceiver = EventReceivers[eventReceiverName];
                 // The receiver runs synchronously on the pushing thread, so its exceptions reach

@@ -151,8 +151,7 @@ namespace Fantasy.UnqliteExplorer.Contents
         public void DuplicateDb()
         {
             var databaseId = UIHelper.SelectedDatabaseId(DatabaseTree);
-            var isEmpty = databaseId.IsEmpty();
-            if (isEmpty)
+            if (databaseId.IsEmpty())
                 return;
 
             var args = UIHelper.DuplicateDbDialog();
@@ -196,8 +195,7 @@ namespace Fantasy.UnqliteExplorer.Contents
         public void RenameDb()
         {
             var databaseId = UIHelper.SelectedDatabaseId(DatabaseTree);
-            var isEmpty = databaseId.IsEmpty();
-            if (isEmpty)
+            if (databaseId.IsEmpty())
                 return;
 
             var args = UIHelper.RenameDbDialog();
